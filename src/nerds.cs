@@ -9,7 +9,7 @@ internal sealed  class _SmallBasicProgram
 	/// <summary>
 	/// Defines the entry point of the program.
 	/// </summary>
-	internal static void _Main()
+	internal static void Main()
 	{
 		SmallBasicApplication.BeginProgram();
 		GraphicsWindow.Height = 600; // Sets the height of the graphics window to 600 pixels.

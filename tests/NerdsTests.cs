@@ -20,7 +20,8 @@ public class NerdsTests
 	{
 		var screen = new Bitmap(50, 50);
 		Graphics.FromImage(screen).CopyFromScreen(22 + x, 22 + y, 0, 0, screen.Size);
-		return Enumerable.Range(0, 2500).Any(pixel => screen.GetPixel(pixel % 50, pixel / 50).ToArgb() == Color.FromName(color).ToArgb());
+		var argb = Color.FromName(color).ToArgb();
+		return Enumerable.Range(0, 2500).Any(pixel => screen.GetPixel(pixel % 50, pixel / 50).ToArgb() == argb);
 	}
 
 	[Theory]

@@ -28,12 +28,12 @@ internal sealed  class _SmallBasicProgram
 			Shapes.Animate(triangle, 450, 400, 2000); // Moves the triangle to the position x = 450 and y = 400, in 2 second(s)
 			Program.Delay(2500); // Freezes the program for 2500 milliseconds
 			Shapes.Animate(triangle, 50, 25, 2000);
+			GraphicsWindow.BrushColor = "Red"; // Sets the brush color of the graphics window to red.
+			nerds = Shapes.AddText("NERDS RULE!"); // Adds the text shape to the graphics window.
 			while (true)
 			{
-				GraphicsWindow.BrushColor = "Red"; // Sets the brush color of the graphics window to red.
 				mx = GraphicsWindow.MouseX;
 				my = GraphicsWindow.MouseY;
-				nerds = Shapes.AddText("NERDS RULE!"); // Adds the text shape to the graphics window.
 				Shapes.Animate(nerds, mx, my, 500); // Moves the text shape to the mouse position, in 0.5 second(s).
 			}
 		}
@@ -48,11 +48,11 @@ internal sealed  class _SmallBasicProgram
 			Program.Delay(2500); // Freezes the program for 2500 milliseconds
 			Shapes.Animate(rectangle, 100, 100, 2000);
 			Program.Delay(200); // Freezes the program for 200 milliseconds
+			nerds = Shapes.AddText("NERDS RULE!"); // Adds the text shape to the graphics window.
 			while (true)
 			{
 				mx = GraphicsWindow.MouseX;
 				my = GraphicsWindow.MouseY;
-				nerds = Shapes.AddText("NERDS RULE!"); // Adds the text shape to the graphics window.
 				Shapes.Animate(nerds, mx, my, 100);
 			}
 		}

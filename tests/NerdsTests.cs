@@ -15,7 +15,7 @@ public class NerdsTests
 		Thread.Sleep(6000);
 	}
 
-	// The window stands at (22, 22) on the screen.
+	// The window stands at (22, 22).
 	private static bool Shows(string color, int x, int y)
 	{
 		var screen = new Bitmap(50, 50);
@@ -32,9 +32,8 @@ public class NerdsTests
 	{
 		Start(input);
 		Assert.True(Shows(color, x, y));
-		Process.Start("xdotool", "mousemove 422 122").WaitForExit();
-		Thread.Sleep(3000);
-		Assert.Equal(input != "", Shows("Red", 400, 100));
+		Process.Start("xdotool", "mousemove 422 422 sleep 3 mousemove 422 122 sleep 3").WaitForExit();
+		Assert.Equal(input != "", Shows("Red", 400, 100) && !Shows("Red", 400, 400));
 		nerds.Kill();
 	}
 

@@ -4,7 +4,7 @@ using Microsoft.SmallBasic.Library.Internal;
 /// <summary>
 /// Represents the Sub-Routine for Triangles program.
 /// </summary>
-internal sealed  class _SmallBasicProgram
+internal sealed class _SmallBasicProgram
 {
 	/// <summary>
 	/// Defines the entry point of the program.
